@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class pressureTriggerbox : MonoBehaviour
+{
+    public List<GameObject> objectsOverlapping;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// Only players and crates count as weight; other colliders are ignored.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if(other.gameObject.CompareTag("Player") || other.gameObject.CompareTag("Crate"))
+        {
+            objectsOverlapping.Add(other.gameObject);
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        // Nothing is removed if the object is destroyed or disabled while on the plate, so the
+        // plate can stay pressed.
+        if(objectsOverlapping.Contains(other.gameObject))
+        {
+            objectsOverlapping.Remove(other.gameObject);
+        }
+    }
+}
