@@ -21,13 +21,15 @@ public class enemySpawnTrigger : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Fires once after the spawned wave is emptied; completed keeps it from repeating. The
-        // list only shrinks if something else removes entries.
+        // Fires once after the spawned wave is emptied; completed keeps it from repeating. An
+        // enemy leaves the list once its object is destroyed.
+        enemiesToKill.RemoveAll(enemy => enemy == null);
         if(activated && !completed && enemiesToKill.Count == 0)
         {
             completed = true;
             for(int i = 0; i < objectsToTrigger.Count; i++)
             {
+                objectsToTrigger[i].SendMessage("Toggle", gameObject);
             }
         }
     }
