@@ -573,7 +573,8 @@ public class Player : MonoBehaviour
         }
 
         // Health changes by 1 per tick. It goes down while the players are apart and health is
-        // above 0, and up while they are together and health is below 100. With healthDropSpeed
+        // above 0, and up while they are together, away from a no-heal home, and health is below
+        // 100. With healthDropSpeed
         // 0.5, full health drains to 0 in a little over 50 seconds. Other DamageHeal calls can
         // still push health outside 0–100. healIcons needs at least seven entries: 0–3 show while
         // apart and 4–6 while together.
@@ -597,7 +598,7 @@ public class Player : MonoBehaviour
         }
         else if (canDropHealth == true)
         {
-            if (health < 100)
+            if (health < 100 && notHealing == false)
             {
                 DamageHeal(1);
             }
