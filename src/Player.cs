@@ -574,10 +574,9 @@ public class Player : MonoBehaviour
 
         // Health changes by 1 per tick. It goes down while the players are apart and health is
         // above 0, and up while they are together, away from a no-heal home, and health is below
-        // 100. With healthDropSpeed
-        // 0.5, full health drains to 0 in a little over 50 seconds. Other DamageHeal calls can
-        // still push health outside 0–100. healIcons needs at least seven entries: 0–3 show while
-        // apart and 4–6 while together.
+        // 100. With healthDropSpeed 0.5, full health drains to 0 in a little over 50 seconds.
+        // Other DamageHeal calls can still push health outside 0–100. healIcons needs at least
+        // seven entries: 0–3 show while apart and 4–6 while together.
         if (fallApart == true && canDropHealth == true) // Health Recovery
         {
             if (health > 0)
