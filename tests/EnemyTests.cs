@@ -64,7 +64,7 @@ public class EnemyTests : Scene
         p1.transform.position = new Vector3(0, 0, 5);
         Engine.Step(1);
         Assert.Equal(new[] { "MobileEnemy(Clone)", "StationaryEnemy(Clone)", "MobileEnemy(Clone)" }, wave.enemiesToKill.ConvertAll(e => e.name));
-        Near(new Vector3(4, 0, 3), wave.enemiesToKill[2].transform.position);
+        Near(new Vector3(-2, 0, 3), wave.enemiesToKill[1].transform.position);
         Assert.False(wave.enemiesToKill[1].GetComponent<Enemy1>().agent);
 
         wave.enemiesToKill.ForEach(e => e.GetComponent<Enemy1>().DamageHeal(-100));

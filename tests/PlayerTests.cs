@@ -98,20 +98,22 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void HealthFallsApartAndRisesTogetherUpTo100()
+    public void HealthRisesTogetherUpTo100AndFallsApart()
     {
-        Engine.Step(100);
-
-        Assert.Equal(97, p1.health);
-        Assert.Equal(0.97f, p1.healthBar[0].fillAmount, 3);
-        Assert.True(p1.healIcons[3].activeSelf && !p1.healIcons[4].activeSelf);
-
         p1.fallApart = false;
         p1.health = 98;
         Engine.Step(100);
 
         Assert.Equal(100, p1.health);
-        Assert.True(!p1.healIcons[0].activeSelf && p1.healIcons[6].activeSelf);
+        Assert.True(!p1.healIcons[3].activeSelf && p1.healIcons[4].activeSelf);
+
+        // A tick each 0.5 s and a little more: four in these 2 s.
+        p1.fallApart = true;
+        Engine.Step(100);
+
+        Assert.Equal(96, p1.health);
+        Assert.Equal(0.96f, p1.healthBar[0].fillAmount, 3);
+        Assert.True(p1.healIcons[3].activeSelf && !p1.healIcons[6].activeSelf);
     }
 
     [Theory]

@@ -26,12 +26,17 @@ public class TurretTests : Scene
 
         p2.transform.position = new Vector3(0, 0, -3);
         Engine.Step(1);
-        Assert.Equal(p2.gameObject, turret.currentTarget);
+        GameObject third = Level.Make("Third", new Vector3(3, 0, 0), null, "Player");
+        third.AddComponent<BoxCollider>();
+        third.AddComponent<Rigidbody>();
+        Engine.Step(1);
+        Assert.Equal(third, turret.currentTarget);
 
-        p2.transform.position = new Vector3(10, 0, 0);
+        third.transform.position = new Vector3(10, 0, 10);
         Engine.Step(1);
         Assert.Equal(p1.gameObject, turret.currentTarget);
 
+        p2.transform.position = new Vector3(10, 0, 0);
         p1.transform.position = new Vector3(-10, 0, 0);
         Engine.Step(1);
         Assert.Null(turret.currentTarget);

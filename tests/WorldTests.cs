@@ -103,10 +103,11 @@ public class WorldTests : Scene
         gateController gate = Level.MakeGate("Gate", Vector3.zero);
         Engine.Step(1);
 
+        // A quarter of timeToOpen in, the eased swing is still well short of a quarter turn.
         gate.Toggle(null);
-        Engine.Step(25);
-        Assert.Equal(45, Angle(gate), 0);
-        Engine.Step(30);
+        Engine.Step(12);
+        Assert.InRange(Angle(gate), 10, 15);
+        Engine.Step(43);
         Assert.Equal(90, Angle(gate), 2);
 
         gate.Toggle(null);
