@@ -3,6 +3,14 @@ using Xunit;
 
 public class WorldTests : Scene
 {
+    // Toggles the gate as a switch would and gives the hinge's angle once the swing is over.
+    static float Swing(gateController gate, GameObject switcher)
+    {
+        gate.Toggle(switcher);
+        Engine.Step(55);
+        return Angle(gate);
+    }
+
     [Fact]
     public void CameraClosesATenthOfTheGapEachStep()
     {
@@ -110,9 +118,7 @@ public class WorldTests : Scene
         Engine.Step(43);
         Assert.Equal(90, Angle(gate), 2);
 
-        gate.Toggle(null);
-        Engine.Step(55);
-        Assert.Equal(0, Angle(gate), 2);
+        Assert.Equal(0, Swing(gate, null), 2);
     }
 
     [Fact]
@@ -124,9 +130,7 @@ public class WorldTests : Scene
         Engine.Step(1);
         Assert.Equal(90, Angle(open), 2);
 
-        reversed.Toggle(null);
-        Engine.Step(55);
-        Assert.Equal(270, Angle(reversed), 2);
+        Assert.Equal(270, Swing(reversed, null), 2);
     }
 
     [Fact]
@@ -139,17 +143,9 @@ public class WorldTests : Scene
         gate.switchActivation.AddRange(new[] { false, false });
         Engine.Step(1);
 
-        gate.Toggle(a);
-        Engine.Step(55);
-        Assert.Equal(0, Angle(gate), 2);
-
-        gate.Toggle(b);
-        Engine.Step(55);
-        Assert.Equal(90, Angle(gate), 2);
-
-        gate.Toggle(a);
-        Engine.Step(55);
-        Assert.Equal(0, Angle(gate), 2);
+        Assert.Equal(0, Swing(gate, a), 2);
+        Assert.Equal(90, Swing(gate, b), 2);
+        Assert.Equal(0, Swing(gate, a), 2);
     }
 
     [Fact]

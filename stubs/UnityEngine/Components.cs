@@ -25,11 +25,10 @@ namespace UnityEngine
         }
     }
 
+    // A unit box, sized by its object's scale.
     public class BoxCollider : Collider
     {
-        public Vector3 size { get; set; } = Vector3.one;
-
-        internal override Vector3 Extents => new Vector3(size.x * transform.localScale.x, size.y * transform.localScale.y, size.z * transform.localScale.z) / 2;
+        internal override Vector3 Extents => transform.localScale / 2;
     }
 
     public class SphereCollider : Collider
@@ -82,7 +81,6 @@ namespace UnityEngine.UI
 
     public class Text : MonoBehaviour
     {
-        public string text { get; set; } = "";
     }
 }
 

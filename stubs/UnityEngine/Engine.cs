@@ -1,4 +1,4 @@
-// Stands in for the Unity engine's player loop, time, input, logging and scene loading. Engine
+// Stands in for the Unity engine's player loop, time, input, debug lines and scene loading. Engine
 // is the host's handle: Step runs frames of 0.02 s, Reset empties the scene. There is no scene
 // file: loading a scene only prints and records its name in Engine.LoadedScene.
 using System;
@@ -248,7 +248,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
     }
 
