@@ -45,10 +45,7 @@ public class Level
         turret = MakeTurret(new Vector3(0, 0, 9));
         turret.transform.rotation = Quaternion.Euler(0, 180, 0);
         wave = MakeWave(new Vector3(-6, 0, -5), new[] { 1, 2, 0, 0, 0 }, gates[2].gameObject);
-        Make("LevelExit", new Vector3(-6, 0, 6)).AddComponent<leveln>().gameObject.AddComponent<BoxCollider>();
-        GameObject exit = Make("SceneExit", new Vector3(6, 0, 6));
-        exit.AddComponent<BoxCollider>().isTrigger = true;
-        exit.AddComponent<sceneTransitionScript>().sceneName = "Area2";
+        MakeExits(new Vector3(-6, 0, 6), new Vector3(6, 0, 6), "Area2");
     }
 
     public static GameObject Make(string name, Vector3 position, Transform parent = null, string tag = "Untagged")
@@ -161,6 +158,15 @@ public class Level
         g.AddComponent<Rigidbody>();
         g.AddComponent<crateController>();
         return g;
+    }
+
+    // The leveln exit is solid and loads Area4; the scene exit is a trigger that loads sceneName.
+    public static void MakeExits(Vector3 levelExit, Vector3 sceneExit, string sceneName)
+    {
+        Make("LevelExit", levelExit).AddComponent<leveln>().gameObject.AddComponent<BoxCollider>();
+        GameObject exit = Make("SceneExit", sceneExit);
+        exit.AddComponent<BoxCollider>().isTrigger = true;
+        exit.AddComponent<sceneTransitionScript>().sceneName = sceneName;
     }
 
     public static GameObject MakeProjectile()

@@ -151,10 +151,7 @@ public class WorldTests : Scene
     [Fact]
     public void ExitsLoadTheirSceneForAPlayerOnly()
     {
-        Level.Make("LevelExit", Vector3.zero).AddComponent<leveln>().gameObject.AddComponent<BoxCollider>();
-        GameObject exit = Level.Make("SceneExit", new Vector3(10, 0, 0));
-        exit.AddComponent<BoxCollider>().isTrigger = true;
-        exit.AddComponent<sceneTransitionScript>().sceneName = "Area2";
+        Level.MakeExits(Vector3.zero, new Vector3(10, 0, 0), "Area2");
         GameObject crate = Level.MakeCrate(Vector3.zero);
         Engine.Step(1);
         crate.transform.position = new Vector3(10, 0, 0);
