@@ -117,11 +117,12 @@ namespace UnityEngine
         // overlap, after each Rigidbody has moved by its velocity. Nothing is pushed apart.
         static void Physics()
         {
-            foreach (Rigidbody body in Live().OfType<Rigidbody>())
+            List<Component> live = Live();
+            foreach (Rigidbody body in live.OfType<Rigidbody>())
             {
                 body.transform.position += body.velocity * Time.deltaTime;
             }
-            List<Collider> colliders = Live().OfType<Collider>().ToList();
+            List<Collider> colliders = live.OfType<Collider>().ToList();
             var touching = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
