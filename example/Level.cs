@@ -147,7 +147,7 @@ public class Level
         plate.triggerbox.AddComponent<BoxCollider>().isTrigger = true;
         plate.triggerbox.AddComponent<pressureTriggerbox>().objectsOverlapping = new List<GameObject>();
         plate.plate = Make("Plate", position, plate.transform);
-        plate.upPosition = new Vector3(0, 0.1f, 0);
+        plate.downPosition = new Vector3(0, -0.1f, 0);
         return plate;
     }
 

@@ -66,8 +66,8 @@ public class Enemy1 : MonoBehaviour
         print(health);
 
         // Death removes the agent and box collider so the body stops chasing and hitting, then
-        // plays the effect. Later hits can run this again.
-        if (health <= 0)
+        // plays the effect. Only the hit that takes health to 0 or below runs this.
+        if (health <= 0 && health - (int)dam > 0)
         {
             Destroy(gameObject.GetComponent<NavMeshAgent>());
 

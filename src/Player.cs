@@ -80,6 +80,13 @@ public class Player : MonoBehaviour
         {
             DodgeMove();
         }
+        else if (playerCantControl == true)
+        {
+            a = false;
+            s = false;
+            d = false;
+            w = false;
+        }
 
         // The area override gives every key the flag of its neighbour, turning movement a quarter
         // turn. The attack and dodge keys stay the same.
@@ -127,9 +134,10 @@ public class Player : MonoBehaviour
                     P1Sprite.walkRight = false;
                     lastDirection = "w";
                 }
-                // Flags are cleared only by the release event, and that is read only while
-                // controls are unlocked. A key let go during a dodge is therefore missed, which is
-                // why DodgeMove clears all four flags when the dodge ends.
+                // Flags are cleared by the release event, and that is read only while controls
+                // are unlocked. A key let go during a dodge is therefore missed, which is why
+                // DodgeMove clears all four flags when the dodge ends; a lock set from elsewhere
+                // clears them every frame, and a key still held sets its flag again once it lifts.
                 if (Input.GetKeyUp("a")) //stop moving left
                 {
                     a = false;
@@ -160,14 +168,15 @@ public class Player : MonoBehaviour
 
                 // Holding the attack key applies damage every frame it is held, and only while the
                 // players are apart. hittedObject is the last object reported by OnCollisionStay
-                // and is not cleared when that contact ends.
+                // and is not cleared when that contact ends; before any contact, or once that
+                // object is destroyed, nothing is hit.
                 if (Input.GetKey("t") && fallApart == true)
                 { //Attack Control
 
                     print("Testy");
                     P1Sprite.atk = true;
 
-                    if (hittedObject.tag == "Enemy")
+                    if (hittedObject != null && hittedObject.tag == "Enemy")
                     {
 
 
@@ -199,7 +208,7 @@ public class Player : MonoBehaviour
                     }
                     // Switches are hit whatever the facing. switchController ignores repeat hits
                     // until it is toggled back.
-                    if (hittedObject.CompareTag("Switch") == true)
+                    if (hittedObject != null && hittedObject.CompareTag("Switch") == true)
                     {
                         print("Hit The Switch");
                         hittedObject.GetComponent<switchController>().Damage(40);
@@ -292,7 +301,7 @@ public class Player : MonoBehaviour
                 { //Attack Control
                     P1Sprite.atk = true;
 
-                    if (hittedObject.tag == "Enemy")
+                    if (hittedObject != null && hittedObject.tag == "Enemy")
                     {
 
 
@@ -315,7 +324,7 @@ public class Player : MonoBehaviour
 
                     }
 
-                    if (hittedObject.CompareTag("Switch") == true)
+                    if (hittedObject != null && hittedObject.CompareTag("Switch") == true)
                     {
                         hittedObject.GetComponent<switchController>().Damage(40);
 
@@ -396,11 +405,11 @@ public class Player : MonoBehaviour
                 {
                     d = false;
                 }
-                if (w == false && s == false) //Reset the velocty values to zero
+                if (a == false && d == false) //Reset the velocty values to zero
                 {
                     rigid.velocity = new Vector3(0, 0, rigid.velocity.z);
                 }
-                if (a == false && d == false)
+                if (w == false && s == false)
                 {
                     rigid.velocity = new Vector3(rigid.velocity.x, 0, 0);
                 }
@@ -409,7 +418,7 @@ public class Player : MonoBehaviour
                 { //Attack Control
                     P1Sprite.atk = true;
 
-                    if (hittedObject.tag == "Enemy")
+                    if (hittedObject != null && hittedObject.tag == "Enemy")
                     {
 
 
@@ -436,7 +445,7 @@ public class Player : MonoBehaviour
 
                     }
 
-                    if (hittedObject.CompareTag("Switch") == true)
+                    if (hittedObject != null && hittedObject.CompareTag("Switch") == true)
                     {
                         hittedObject.GetComponent<switchController>().Damage(40);
 
@@ -459,7 +468,7 @@ public class Player : MonoBehaviour
             {
                 #region P2controlswyrd
                 // Arrow keys are remapped the same way: left sets w, down sets a, right sets s and
-                // up sets d.
+                // up sets d. lastDirection names the arrow of the flag, as player2 does unmapped.
                 if (Input.GetKey(KeyCode.LeftArrow))
                 {
                     w = true;
@@ -467,7 +476,7 @@ public class Player : MonoBehaviour
                     P1Sprite.walkDown = true;
                     P1Sprite.walkRight = false;
                     P1Sprite.walkUp = false;
-                    lastDirection = "down";
+                    lastDirection = "up";
                 }
                 if (Input.GetKey(KeyCode.DownArrow))
                 {
@@ -476,7 +485,7 @@ public class Player : MonoBehaviour
                     P1Sprite.walkLeft = false;
                     P1Sprite.walkRight = true;
                     P1Sprite.walkUp = false;
-                    lastDirection = "right";
+                    lastDirection = "left";
                 }
                 if (Input.GetKey(KeyCode.RightArrow))
                 {
@@ -485,7 +494,7 @@ public class Player : MonoBehaviour
                     P1Sprite.walkLeft = false;
                     P1Sprite.walkDown = false;
                     P1Sprite.walkUp = true;
-                    lastDirection = "up";
+                    lastDirection = "down";
                 }
                 if (Input.GetKey(KeyCode.UpArrow))
                 {
@@ -494,7 +503,7 @@ public class Player : MonoBehaviour
                     P1Sprite.walkLeft = true;
                     P1Sprite.walkDown = false;
                     P1Sprite.walkRight = false;
-                    lastDirection = "left";
+                    lastDirection = "right";
                 }
                 if (Input.GetKeyUp(KeyCode.LeftArrow))
                 {
@@ -512,11 +521,11 @@ public class Player : MonoBehaviour
                 {
                     d = false;
                 }
-                if (w == false && s == false) //Reset the velocty values to zero
+                if (a == false && d == false) //Reset the velocty values to zero
                 {
                     rigid.velocity = new Vector3(0, 0, rigid.velocity.z);
                 }
-                if (a == false && d == false)
+                if (w == false && s == false)
                 {
                     rigid.velocity = new Vector3(rigid.velocity.x, 0, 0);
                 }
@@ -525,7 +534,7 @@ public class Player : MonoBehaviour
                 { //Attack Control
                     P1Sprite.atk = true;
 
-                    if (hittedObject.tag == "Enemy")
+                    if (hittedObject != null && hittedObject.tag == "Enemy")
                     {
 
 
@@ -548,7 +557,7 @@ public class Player : MonoBehaviour
 
                     }
 
-                    if (hittedObject.CompareTag("Switch") == true)
+                    if (hittedObject != null && hittedObject.CompareTag("Switch") == true)
                     {
                         hittedObject.GetComponent<switchController>().Damage(40);
 

@@ -35,11 +35,12 @@ public class enemySpawnTrigger : MonoBehaviour
     }
         
     /// <summary>
-    /// Entering again spawns another wave, since activated is never checked before spawning.
+    /// Only the first entry spawns the wave; activated keeps later entries, by either player, from
+    /// spawning another.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if(other.gameObject.CompareTag("Player"))
+        if(other.gameObject.CompareTag("Player") && !activated)
         {
             activated = true;
             // Slot i pairs enemiesToSpawn[i] with enemySpawner[i]: 1 spawns a mobile enemy, 2 a

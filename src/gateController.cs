@@ -63,8 +63,8 @@ public class gateController : MonoBehaviour
                 openPercent = (Time.time - startTime)/timeToOpen;
                 smoothLerp = Mathf.SmoothStep(0.0f, 1.0f, openPercent);
                 hinge.transform.rotation = Quaternion.Lerp(closedRot, openRot, Mathf.SmoothStep(0.0f, 1.0f , openPercent));
-                // open only flips when the swing finishes, so during a swing it still names the
-                // starting state.
+                // open flips when the swing finishes or is turned back, so during a swing it
+                // names the state the hinge is leaving.
                 if(openPercent >= 1.0f)
                 {
                     open = true;
@@ -89,8 +89,9 @@ public class gateController : MonoBehaviour
     }
 
     /// <summary>
-    /// Single-input gates start a swing on every toggle when idle. A toggle mid-swing only flips
-    /// open and stores the unswung fraction in buffer; the swing under way is not redirected.
+    /// Single-input gates start a swing on every toggle when idle. A toggle mid-swing flips open
+    /// and turns the swing back from where the hinge stands: buffer, the fraction not yet swung,
+    /// is how far along the way back it starts.
     /// </summary>
     public void Toggle(GameObject switcher)
     {
@@ -105,12 +106,14 @@ public class gateController : MonoBehaviour
             {   
                 open = false;
                 buffer = 1-openPercent;
+                startTime = Time.time - buffer * timeToOpen;
                 print(buffer);
             }
             else
             {
                 open = true;
                 buffer = 1-openPercent;
+                startTime = Time.time - buffer * timeToOpen;
                 print(buffer);
             }
         }
@@ -148,12 +151,14 @@ public class gateController : MonoBehaviour
                     {   
                         open = false;
                         buffer = 1-openPercent;
+                        startTime = Time.time - buffer * timeToOpen;
                         print(buffer);
                     }
                     else
                     {
                         open = true;
                         buffer = 1-openPercent;
+                        startTime = Time.time - buffer * timeToOpen;
                         print(buffer);
                     }
                 
@@ -174,12 +179,14 @@ public class gateController : MonoBehaviour
                     {   
                         open = false;
                         buffer = 1-openPercent;
+                        startTime = Time.time - buffer * timeToOpen;
                         print(buffer);
                     }
                     else
                     {
                         open = true;
                         buffer = 1-openPercent;
+                        startTime = Time.time - buffer * timeToOpen;
                         print(buffer);
                     }
                 }

@@ -34,7 +34,7 @@ public class pressurePlateController : MonoBehaviour
                 // Passes itself so multi-input gates can tell which switch fired.
                 objectsToTrigger[i].SendMessage("Toggle", gameObject);
             }
-            plate.transform.localPosition = upPosition;
+            plate.transform.localPosition = downPosition;
         }
         else if (triggerBoxScript.objectsOverlapping.Count <= 0 && activated == true)
         {
@@ -43,7 +43,7 @@ public class pressurePlateController : MonoBehaviour
             {
                 objectsToTrigger[i].SendMessage("Toggle", gameObject);
             }
-            plate.transform.localPosition = downPosition;
+            plate.transform.localPosition = upPosition;
         }
     }
 

@@ -14,7 +14,8 @@ public class pressureTriggerbox : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        // An object destroyed or disabled on the plate sends no exit, so it leaves the list here.
+        objectsOverlapping.RemoveAll(item => item == null || !item.activeInHierarchy);
     }
 
     /// <summary>
@@ -30,8 +31,6 @@ public class pressureTriggerbox : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        // Nothing is removed if the object is destroyed or disabled while on the plate, so the
-        // plate can stay pressed.
         if(objectsOverlapping.Contains(other.gameObject))
         {
             objectsOverlapping.Remove(other.gameObject);

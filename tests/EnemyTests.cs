@@ -67,6 +67,12 @@ public class EnemyTests : Scene
         Near(new Vector3(-2, 0, 3), wave.enemiesToKill[1].transform.position);
         Assert.False(wave.enemiesToKill[1].GetComponent<Enemy1>().agent);
 
+        p1.transform.position = Vector3.zero;
+        Engine.Step(1);
+        p1.transform.position = new Vector3(0, 0, 5);
+        Engine.Step(1);
+        Assert.Equal(3, wave.enemiesToKill.Count);
+
         wave.enemiesToKill.ForEach(e => e.GetComponent<Enemy1>().DamageHeal(-100));
         Engine.Step(200);
         Assert.Equal(0, Angle(gate));

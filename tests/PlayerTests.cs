@@ -36,6 +36,12 @@ public class PlayerTests : Scene
 
         Near(new Vector3(0, 0, 2), p1.transform.position);
         Near(new Vector3(10, 0, -2), p2.transform.position);
+
+        // Right sets the s flag, so Player2 faces down as Player1 does on d.
+        Enemy1 enemy = Level.MakeEnemy("Enemy", new Vector3(10.5f, 0, -2), false);
+        Hold("right", 1);
+        Hold("[6]", 1);
+        Assert.Equal(-20, enemy.health);
     }
 
     [Fact]
@@ -56,6 +62,15 @@ public class PlayerTests : Scene
         Hold("left", 1);
         Hold("[6]", 1);
         Assert.Contains("Switch Got Hit", Output);
+    }
+
+    [Fact]
+    public void AttackBeforeAnyContactHitsNothingAndTheFrameGoesOn()
+    {
+        Hold("t", 30);
+
+        Assert.DoesNotContain("Exception", Output);
+        Assert.Equal(99, p1.health);
     }
 
     [Fact]
@@ -95,6 +110,21 @@ public class PlayerTests : Scene
         Engine.Step(10);
         Assert.Equal(end, p1.transform.position.x);
         Assert.False(p1.P1Sprite.dodge);
+    }
+
+    [Fact]
+    public void ALockSetFromElsewhereStopsTheWalkAndMissesNoRelease()
+    {
+        Input.SetKey("d", true);
+        Engine.Step(10);
+        p1.playerCantControl = true;
+        Engine.Step(10);
+        Input.SetKey("d", false);
+        Engine.Step(1);
+        p1.playerCantControl = false;
+        Engine.Step(10);
+
+        Near(new Vector3(0.4f, 0, 0), p1.transform.position);
     }
 
     [Fact]

@@ -38,6 +38,7 @@ public class WorldTests : Scene
         Near(new Vector3(-340, 0, 0), intro.LUI.position);
         Near(new Vector3(340, 0, 0), intro.RUI.position);
 
+        p2.transform.position = new Vector3(5, 0, 0);
         Engine.Step(195);
         Assert.True(intro);
         Engine.Step(10);
@@ -115,9 +116,15 @@ public class WorldTests : Scene
         gate.Toggle(null);
         Engine.Step(12);
         Assert.InRange(Angle(gate), 10, 15);
-        Engine.Step(43);
-        Assert.Equal(90, Angle(gate), 2);
 
+        // Toggled there, it turns back from where it stands.
+        gate.Toggle(null);
+        Engine.Step(1);
+        Assert.InRange(Angle(gate), 10, 15);
+        Engine.Step(12);
+        Assert.Equal(0, Angle(gate), 2);
+
+        Assert.Equal(90, Swing(gate, null), 2);
         Assert.Equal(0, Swing(gate, null), 2);
     }
 
@@ -181,7 +188,7 @@ public class WorldTests : Scene
         crate.transform.position = Vector3.zero;
         Engine.Step(60);
         Assert.Equal(90, Angle(gate), 2);
-        Assert.Equal(plate.upPosition, plate.plate.transform.localPosition);
+        Assert.Equal(plate.downPosition, plate.plate.transform.localPosition);
 
         player.transform.position = Vector3.zero;
         Engine.Step(60);
@@ -192,7 +199,7 @@ public class WorldTests : Scene
         player.transform.position = new Vector3(-5, 0, 0);
         Engine.Step(60);
         Assert.Equal(0, Angle(gate), 2);
-        Assert.Equal(plate.downPosition, plate.plate.transform.localPosition);
+        Assert.Equal(plate.upPosition, plate.plate.transform.localPosition);
     }
 
     [Fact]
