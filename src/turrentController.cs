@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class turrentController : MonoBehaviour
 {
-    private float rangeDia;
+    private float rangeRadius;
     public float fireDelay;
     public float atkAnimTime;
     public GameObject projectile;
@@ -32,9 +32,9 @@ public class turrentController : MonoBehaviour
     void Start()
     {
         // World radius of the range sphere under uniform scale: radius 0.5 at x scale 10 gives 5.
-        rangeDia = rangeObj.GetComponent<SphereCollider>().radius * rangeObj.GetComponent<SphereCollider>().transform.localScale.x;
+        rangeRadius = rangeObj.GetComponent<SphereCollider>().radius * rangeObj.GetComponent<SphereCollider>().transform.localScale.x;
         // Marks the range edge along +z for the debug line.
-        edgePoint.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + rangeDia);
+        edgePoint.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + rangeRadius);
     }
 
 
