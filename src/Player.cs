@@ -35,8 +35,8 @@ public class Player : MonoBehaviour
     private bool s;
     private bool d;
     private bool canDropHealth;
-    private float timeA;
-    private float timeB;
+    private float lastTickTime;
+    private float currentTime;
     public GameObject hittedObject;
     private string lastDirection;
     public bool area3ControlOverride;
@@ -47,7 +47,7 @@ public class Player : MonoBehaviour
         rigid = GetComponent<Rigidbody>();
         // Both stamps start equal, so the first health tick comes healthDropSpeed seconds after
         // Start.
-        timeA = timeB = Time.time;
+        lastTickTime = currentTime = Time.time;
     }
 
     // Update is called once per frame
@@ -62,14 +62,14 @@ public class Player : MonoBehaviour
         {
             P1Sprite.CloseTogether = true;
         }
-        timeB = Time.time;
+        currentTime = Time.time;
         // Sets canDropHealth for one frame per interval. With healthDropSpeed 0.5 it is true about
         // twice a second. Any overshoot past 0.5 is not carried into the next interval, because
-        // timeA jumps to the current frame time.
-        if (timeB - timeA > healthDropSpeed)
+        // lastTickTime jumps to the current frame time.
+        if (currentTime - lastTickTime > healthDropSpeed)
         {
             canDropHealth = true;
-            timeA = timeB;
+            lastTickTime = currentTime;
         }
         else
         {
