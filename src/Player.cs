@@ -232,7 +232,7 @@ public class Player : MonoBehaviour
             }
             else if (playerCantControl == false)
             {
-                #region P1Controls2.0
+                #region P2Controls
                 // This set stores lastDirection as "left", "down", "right" and "up", which is what
                 // the keypad attack compares. The letters used by the player1 set never match
                 // here.
@@ -349,7 +349,7 @@ public class Player : MonoBehaviour
         {
             if (player1 == true && playerCantControl == false)
             {
-                #region P1controlswyrd
+                #region P1Area3Controls
                 // Remap: a sets the w flag, s sets a, d sets s and w sets d. lastDirection takes
                 // the letter of the flag, not the key, so the attack checks use the moved
                 // direction.
@@ -466,7 +466,7 @@ public class Player : MonoBehaviour
             }
             else if (playerCantControl == false)
             {
-                #region P2controlswyrd
+                #region P2Area3Controls
                 // Arrow keys are remapped the same way: left sets w, down sets a, right sets s and
                 // up sets d. lastDirection names the arrow of the flag, as player2 does unmapped.
                 if (Input.GetKey(KeyCode.LeftArrow))
