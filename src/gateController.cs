@@ -14,8 +14,6 @@ public class gateController : MonoBehaviour
     float startTime;
     Quaternion closedRot;
     Quaternion openRot;
-    float lerpValue;
-    float smoothLerp;
 
     public bool startOpen;
     public bool requireMultipleInputs;
@@ -61,7 +59,6 @@ public class gateController : MonoBehaviour
                 // openPercent runs 0 to 1 over timeToOpen seconds; SmoothStep eases the swing.
                 // With timeToOpen 2, one second in gives 0.5.
                 openPercent = (Time.time - startTime)/timeToOpen;
-                smoothLerp = Mathf.SmoothStep(0.0f, 1.0f, openPercent);
                 hinge.transform.rotation = Quaternion.Lerp(closedRot, openRot, Mathf.SmoothStep(0.0f, 1.0f , openPercent));
                 // open flips when the swing finishes or is turned back, so during a swing it
                 // names the state the hinge is leaving.
@@ -76,7 +73,6 @@ public class gateController : MonoBehaviour
             {
                 
                 openPercent = (Time.time - startTime)/timeToOpen;
-                smoothLerp = Mathf.SmoothStep(0.0f, 1.0f, openPercent);
                 hinge.transform.rotation = Quaternion.Lerp(openRot, closedRot, Mathf.SmoothStep(0.0f, 1.0f , openPercent));
                 if(openPercent >= 1.0f)
                 {
